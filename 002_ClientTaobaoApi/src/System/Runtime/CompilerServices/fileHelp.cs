@@ -1,0 +1,167 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.IO;
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// Declaring this attribute lets extension methods compile against a framework that lacks it;
+    /// duplicates the type where the framework already has it.
+    /// </summary>
+    public class ExtensionAttribute : Attribute
+    {
+    }
+}
+
+/// <summary>
+/// 文件帮助类
+/// </summary>
+/// 
+namespace ClientTaobaoApi.API
+{
+    public class fileHelp
+    {
+
+        /// <summary>
+        /// Holds only the last failure from saveFile; shared by all callers and threads.
+        /// </summary>
+        public static string Err = "";
+        private static string serverMap;     //服务器路径
+        public static string ServerMap { get => serverMap; set => serverMap = value; }
+
+        /// <summary>
+        /// 获取项目目录
+        /// </summary>
+        /// <returns></returns>
+        public static string getAssemblyPath()
+        {
+            string strFullname = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
+            //从第8位开始截取
+            strFullname = strFullname.Substring(8, strFullname.Length - 8);
+            string[] fPathArr = strFullname.Split('/');
+            string assemblyPath = "";//最终目录                
+
+            for (int i = 0; i < fPathArr.Length - 1; i++)
+                assemblyPath += fPathArr[i] + "/";
+
+            return assemblyPath;
+        }
+
+        /// <summary>
+        /// 读取文件，返回字节流
+        /// </summary>
+        /// <param name="filePath">物理文件路径</param>
+        /// <returns>字节流</returns>
+        public static byte[] ReadFile(string filePath)
+        {
+            FileStream fs = File.OpenRead(filePath);
+            byte[] data = new byte[fs.Length];
+            // A single Read is assumed to fill the whole buffer; the return count is not checked.
+            fs.Read(data, 0, data.Length);
+            fs.Close();
+            return data;
+        }
+
+
+        /// <summary>
+        /// 下载图片
+        /// </summary>
+        /// <param name="fileURL"></param>
+        /// <returns></returns>
+        public static byte[] getFileContent(string fileURL)
+        {
+            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(fileURL);
+            httpWebRequest.AllowAutoRedirect = true;
+            // The response itself is not disposed; only its stream is.
+            WebResponse response = httpWebRequest.GetResponse();
+            using (Stream stream = response.GetResponseStream())
+            {
+                using (MemoryStream m = new MemoryStream())
+                {
+                    byte[] buffer = new byte[1024];//分段存储文件
+                    int offset = 0;
+                    // Read returns 0 only at end of stream; each pass copies just the bytes
+                    // actually read.
+                    while ((offset = stream.Read(buffer, 0, buffer.Length)) != 0)
+                    {
+                        m.Write(buffer, 0, offset);
+                    }
+                    return m.ToArray();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 将淘宝返回的主图地址里的文件写入到服务器上
+        /// </summary>
+        /// <param name="fromPath"></param>
+        /// <param name="savePath"></param>
+        /// <returns></returns>
+        /// 
+
+        public static bool saveFile(string fromPath, string savePath)
+        {
+            try
+            {
+                byte[] fileData = getFileContent(fromPath);
+                // FileMode.Create overwrites an existing file; the stream stays open if Write
+                // throws.
+                FileStream fileStream = new FileStream(savePath, FileMode.Create);
+                fileStream.Write(fileData, 0, fileData.Length);
+                fileStream.Close();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Err = ex.ToString();
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 物理删除文件
+        /// </summary>
+        /// <param name="filePath"></param>
+        public static void DeleteFile(string filePath)
+        {
+            if (File.Exists(filePath))
+            {
+                File.Delete(filePath);
+            }
+        }
+
+        public static bool filePathExists(string path)
+        {
+            if (File.Exists(path))
+
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// 写错误日志
+        /// </summary>
+        /// <param name="content"></param>
+        /// <param name="fileName"></param>
+        public static void log(string content, string fileName)
+        {
+            try
+            {
+                // ".txt" is always appended to fileName; any error, including a missing folder, is
+                // silently ignored.
+                StreamWriter sw = File.AppendText(fileName + ".txt");
+                // '开始写入
+                sw.WriteLine(content);
+                // '关闭流
+                sw.Close();
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
