@@ -64,8 +64,9 @@ namespace ClientTaobaoApi
         private static void createAndWriteLogFile(string logInfo)
         {
           
-            // Opened outside the try, so a missing log folder or denied access throws to the
-            // caller instead of being caught.
+            // The log folder is created first; denied access still throws to the caller, since
+            // the file is opened outside the try.
+            Directory.CreateDirectory(Path.GetDirectoryName(logFile));
             FileStream fs = new FileStream(logFile, FileMode.Create, FileAccess.Write);
 
             try

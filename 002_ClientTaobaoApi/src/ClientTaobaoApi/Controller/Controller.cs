@@ -4,7 +4,6 @@ using System.Web;
 using System.Drawing.Drawing2D;
 using System.Security.Cryptography;
 using ClientTaobaoApi.API;
-using ClientTaobaoApi.LoginAPI;
 using ClientTaobaoApi.EtYunAPI;
 using System.Web.Script.Serialization;
 
