@@ -1,8 +1,24 @@
 #!/usr/bin/env bash
 # Starts what the program needs on this machine, and can be run again at any time:
-# MariaDB with the library's schema and the seed data loaded afresh.
+# MariaDB with the library's schema and the seed data loaded afresh, and the stand-in servers
+# (stubs/BackOffice) for the back office, the micro store and the Pinduoduo upload API.
 set -euo pipefail
 cd "$(dirname "$0")/.."
+
+# The store host names that the code names are served here.
+grep -q 'shop.example api.pdd-upload.example' /etc/hosts || echo '127.0.0.1 shop.example api.pdd-upload.example' >> /etc/hosts
+
+# A trusted certificate for https://shop.example (ca-certificates-mono copies it into Mono's store)
+cert=stubs/BackOffice/cert
+if [ ! -f $cert/shop.example.crt ]; then
+  mkdir -p $cert
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=shop.example -addext subjectAltName=DNS:shop.example \
+    -keyout $cert/shop.example.key -out $cert/shop.example.crt 2>/dev/null
+fi
+if ! cmp -s $cert/shop.example.crt /usr/local/share/ca-certificates/shop.example.crt; then
+  cp $cert/shop.example.crt /usr/local/share/ca-certificates/shop.example.crt
+  update-ca-certificates >/dev/null 2>&1
+fi
 
 # MariaDB: database backend, user backend/backend
 mysqladmin ping >/dev/null 2>&1 || service mariadb start
@@ -15,3 +31,15 @@ GRANT ALL ON backend.* TO 'backend'@'127.0.0.1';
 SQL
 mysql -uroot backend < 002_ClientTaobaoApi/sql/schema.sql
 mysql -uroot backend < stubs/seed.sql
+
+# The stand-in servers, on ports 80 and 443, restarted on the fresh data
+dotnet build stubs/BackOffice -c Release -o stubs/BackOffice/bin/out -v q -nologo >/dev/null
+[ -f stubs/BackOffice/bin/pid ] && kill "$(cat stubs/BackOffice/bin/pid)" 2>/dev/null && sleep 1
+nohup dotnet stubs/BackOffice/bin/out/BackOffice.dll > stubs/BackOffice/bin/server.log 2>&1 &
+echo $! > stubs/BackOffice/bin/pid
+for i in $(seq 60); do
+  curl -s -o /dev/null http://127.0.0.1/index.aspx && exit 0
+  sleep 1
+done
+echo "the stand-in servers did not start; see stubs/BackOffice/bin/server.log" >&2
+exit 1

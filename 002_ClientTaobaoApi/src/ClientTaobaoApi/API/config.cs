@@ -12,12 +12,14 @@ namespace ClientTaobaoApi.API
     {
         public static string baseHost = ConfigurationManager.AppSettings["baseHost"];
 
+        private static string signKey = ConfigurationManager.AppSettings["signKey"];
+
         /// <summary>
         /// 签名：signKey 加当天日期(yyyyMMdd)的 MD5，小写十六进制
         /// </summary>
         public static string getSign()
         {
-            string text = ConfigurationManager.AppSettings["signKey"] + DateTime.Now.ToString("yyyyMMdd");
+            string text = signKey + DateTime.Now.ToString("yyyyMMdd");
             using (MD5 md5 = MD5.Create())
             {
                 byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(text));

@@ -174,10 +174,9 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                                 // catch marks the item -1.
                                 UpUserPuhuoNum(username);
                             }
-                            // Reloading by puhuoid_int means the status below always goes to the
-                            // puhuoId job, not to the parent record that may have been reset
-                            // above.
-                            puhuoLog = new PuHuoLog(puhuoid_int);
+                            // Reloaded by its own id, so the status below goes to the job this
+                            // item runs under: the parent record that may have been reset above.
+                            puhuoLog = new PuHuoLog(puhuoLog.id);
                             psl.st = detailMsg1 == "success" ? "1" : "-1";
                             psl.bak1 = detailMsg1;
                             psl.bak2 = addLog;

@@ -144,7 +144,7 @@ namespace ClientTaobaoApi.WxAPI
                             {
                                 WxController.UpUserPuhuoNum(username);
                             }
-                            puHuo = new PuHuoLog(val);
+                            puHuo = new PuHuoLog(puHuo.id);
                             sub.st = ((rsp2 == "success") ? "1" : "-1");
                             sub.bak1 = rsp2;
                             sub.bak2 = imei;
