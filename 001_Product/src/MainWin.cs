@@ -12,7 +12,6 @@ using ClientTaobaoApi.Model;
 using ClientTaobaoApi.WxAPI;
 using Product.Model;
 using ClientTaobaoApi.TaobaoAPI;
-using ClientTaobaoApi.Code;
 using ClientPinDuoDuoApi.API;
 using ClientTaobaoApi.PinDuoDuoAPI;
 
