@@ -8,15 +8,14 @@ cd "$(dirname "$0")/.."
 # The store host names that the code names are served here.
 grep -q 'shop.example api.pdd-upload.example' /etc/hosts || echo '127.0.0.1 shop.example api.pdd-upload.example' >> /etc/hosts
 
-# A trusted certificate for https://shop.example (ca-certificates-mono copies it into Mono's store)
-cert=stubs/BackOffice/cert
-if [ ! -f $cert/shop.example.crt ]; then
-  mkdir -p $cert
+# A trusted certificate for https://shop.example, made once for this machine (ca-certificates-mono
+# copies it into Mono's store, which would check against an earlier one of the same name: dropped)
+crt=/usr/local/share/ca-certificates/shop.example.crt
+key=/etc/ssl/private/shop.example.key
+if [ ! -f $crt ] || [ ! -f $key ]; then
   openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=shop.example -addext subjectAltName=DNS:shop.example \
-    -keyout $cert/shop.example.key -out $cert/shop.example.crt 2>/dev/null
-fi
-if ! cmp -s $cert/shop.example.crt /usr/local/share/ca-certificates/shop.example.crt; then
-  cp $cert/shop.example.crt /usr/local/share/ca-certificates/shop.example.crt
+    -keyout $key -out $crt 2>/dev/null
+  rm -f $(grep -ls shop.example /usr/share/.mono/certs/Trust/*)
   update-ca-certificates >/dev/null 2>&1
 fi
 
