@@ -15,17 +15,17 @@ public class MainWinTests : DbTest
     public MainWinTests()
     {
         Assert.Equal(1, new Controller().login("demo", "demo123").status);
-        win = new MainWin();
+        win = Ui.Run(() => new MainWin());
     }
 
     private string Label(string name)
     {
-        return win.Controls.Find(name, true)[0].Text;
+        return Ui.Run(() => win.Controls.Find(name, true)[0].Text);
     }
 
     private static void WaitForRunDone()
     {
-        Ui.WaitUntil(() => Runs().Count == 1 && (string)Runs()[0]["st"] != "0");
+        Ui.WaitUntil(() => Runs().Count == 1 && (string)Runs()[0]["st"] != "0" && (string)Items(Runs()[0]["id"])[0]["st"] != "0");
         Assert.Equal("1", Runs()[0]["st"]);
     }
 
@@ -63,13 +63,14 @@ public class MainWinTests : DbTest
 
         Assert.Equal("1", win.SubmitPuHuoPdd("pinduoduo", "add", Dress, "12_1_80", "", ""));
         WaitForRunDone();
+        Ui.WaitUntil(() => (int)SqlDataProvider.executeScalar("select puhuoNum from BoUser where userid=1") == 1);
         Assert.Equal("张三的拼多多小店", StoreItems("pinduoduo").Single()["owner"]);
     }
 
     [Fact]
     public void LoginCallBack_StoresTheTaobaoKeyAndShowsTheNick()
     {
-        Control label = win.Controls.Find("labUserName", true)[0];
+        Control label = Ui.Run(() => win.Controls.Find("labUserName", true)[0]);
 
         var messages = Ui.Messages(() => win.loginCallBack(0, "tb-token-demo", "tb-refresh", 0));
 
@@ -96,9 +97,9 @@ public class MainWinTests : DbTest
 
         SqlDataProvider.executeNonQuery("insert into AppSessionKey(userid, type, sessionKey, nick, addTime) values(1, 'taobao', 'tb-token-demo', '张三的淘宝小店', now())");
         Assert.Empty(Ui.Messages(() => win.openZhuangXiu("")));
-        ShowZxReg reg = Application.OpenForms.OfType<ShowZxReg>().Single();
+        ShowZxReg reg = Ui.Run(() => Application.OpenForms.OfType<ShowZxReg>().Single());
         Assert.Equal("http://localhost/zxreg.aspx?nick=%E5%BC%A0%E4%B8%89%E7%9A%84%E6%B7%98%E5%AE%9D%E5%B0%8F%E5%BA%97&userid=1", reg.appUrl);
-        reg.Close();
+        Ui.Messages(reg.Close);
 
         SqlDataProvider.executeNonQuery("insert into BoZxReg(nick, userid) values('张三的淘宝小店', 1)");
         Assert.Equal(new[] { "装修程序启动失败，请重新安装升级" }, Ui.Messages(() => win.openZhuangXiu("")));

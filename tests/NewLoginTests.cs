@@ -8,13 +8,15 @@ public class NewLoginTests : DbTest
 {
     private static List<string> Login(string username, string password)
     {
-        var form = new NewLogin();
-        form.Show();
-        form.Controls.Find("txtUserName", true)[0].Text = username;
-        form.Controls.Find("txtPassword", true)[0].Text = password;
-        var messages = Ui.Messages(() => ((Button)form.Controls.Find("btnLogin", true)[0]).PerformClick());
-        form.Close();
-        return messages;
+        return Ui.Messages(() =>
+        {
+            var form = new NewLogin();
+            form.Show();
+            form.Controls.Find("txtUserName", true)[0].Text = username;
+            form.Controls.Find("txtPassword", true)[0].Text = password;
+            ((Button)form.Controls.Find("btnLogin", true)[0]).PerformClick();
+            form.Close();
+        });
     }
 
     [Fact]
