@@ -17,6 +17,15 @@ public class StoreTests : DbTest
         SqlDataProvider.executeNonQuery("insert into AppSessionKey(userid, type, sessionKey, nick, addTime) values(1, 'pinduoduo', 'pdd-token-demo', '张三的拼多多小店', now())");
     }
 
+    /// <summary>
+    /// A run of another user whose id is the item's: redoing the item leaves it as it is.
+    /// </summary>
+    private static string OtherRunAt(object itemId)
+    {
+        SqlDataProvider.executeNonQuery("insert ignore into PuHuoLog(id, userid, type, st) values(@p0, 2, 'signle', '1')", itemId);
+        return itemId.ToString();
+    }
+
     private static void FailItems()
     {
         SqlDataProvider.executeNonQuery("update PuHuoLog set st='-1'; update PuHuoSubLog set st='-1'");
@@ -41,7 +50,7 @@ public class StoreTests : DbTest
 
         FailItems();
         con.runReDoGoods("etyun", "demo", UserId, "reDoAddGoods", "", "50011", "1001", batch["id"].ToString());
-        con.runReDoGoods("etyun", "demo", UserId, "reDoAddSubGoods", "", "50011", "", Items(single["id"])[0]["id"].ToString());
+        con.runReDoGoods("etyun", "demo", UserId, "reDoAddSubGoods", "", "50011", "", OtherRunAt(Items(single["id"])[0]["id"]));
         Assert.All(Runs(), r => Assert.Equal("1", r["st"]));
         Assert.All(Items(batch["id"]).Concat(Items(single["id"])), i => Assert.Equal("1", i["st"]));
         Assert.Equal(6, StoreItems("etyun").Count);
@@ -83,7 +92,7 @@ public class StoreTests : DbTest
 
         FailItems();
         wx.runReDoGoods("wx", "demo", UserId, "reDoAddGoods", "", "122", "1001", batch["id"].ToString());
-        wx.runReDoGoods("", "demo", UserId, "reDoAddSubGoods", "", "122", "", Items(single["id"])[0]["id"].ToString());
+        wx.runReDoGoods("", "demo", UserId, "reDoAddSubGoods", "", "122", "", OtherRunAt(Items(single["id"])[0]["id"]));
 
         Assert.All(Runs(), r => Assert.Equal("1", r["st"]));
         Assert.All(Items(batch["id"]).Concat(Items(single["id"])), i => Assert.Equal("1", i["st"]));
@@ -122,7 +131,7 @@ public class StoreTests : DbTest
 
         FailItems();
         pdd.runReDoGoods("pinduoduo", "demo", UserId, "reDoAddGoods", "", "33_1_80", "1001", batch["id"].ToString());
-        pdd.runReDoGoods("pinduoduo", "demo", UserId, "reDoAddSubGoods", "", "33_1_80", "", Items(Runs()[0]["id"])[0]["id"].ToString());
+        pdd.runReDoGoods("pinduoduo", "demo", UserId, "reDoAddSubGoods", "", "33_1_80", "", OtherRunAt(Items(Runs()[0]["id"])[0]["id"]));
 
         Assert.All(Runs(), r => Assert.Equal("1", r["st"]));
         Assert.All(Items(batch["id"]), i => Assert.Equal("1", i["st"]));

@@ -70,7 +70,8 @@ namespace ClientTaobaoApi.Controller
             // This parse sits outside the try, so a non-numeric puhuoId throws to the caller
             // before any log is touched.
             int puhuoIdNum =int.Parse( puhuoId);
-            Model.PuHuoLog pl = new Model.PuHuoLog(puhuoIdNum);
+            // For "reDoAddSubGoods" puhuoId is an item's id: the run is that item's.
+            Model.PuHuoLog pl = new Model.PuHuoLog(action == "reDoAddSubGoods" ? new Model.PuHuoSubLog(puhuoIdNum).puhuoId.Value : puhuoIdNum);
 
             pl.addTime = DateTime.Now;
             pl.st = "0";

@@ -95,7 +95,8 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
             #region 上传商品
             // The job is put back to pending before any item runs. The loop then writes the final
             // status.
-            PuHuoLog puhuoLog = new PuHuoLog(puhuoid_int);
+            // For "reDoAddSubGoods" puhuoId is an item's id: the job is that item's.
+            PuHuoLog puhuoLog = new PuHuoLog(action == "reDoAddSubGoods" ? (int)new PuHuoSubLog(puhuoid_int).puhuoId : puhuoid_int);
             puhuoLog.addTime = DateTime.Now;
             puhuoLog.st = "0";
             puhuoLog.endTime = DateTime.Now;

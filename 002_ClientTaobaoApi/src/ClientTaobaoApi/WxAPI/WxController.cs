@@ -66,7 +66,8 @@ namespace ClientTaobaoApi.WxAPI
             string[] strUsers = users.Split('_');
             int val = int.Parse(puhuoId);
 
-            PuHuoLog puHuo = new PuHuoLog(val);
+            // For "reDoAddSubGoods" puhuoId is an item's id: the job is that item's.
+            PuHuoLog puHuo = new PuHuoLog(action == "reDoAddSubGoods" ? new PuHuoSubLog(val).puhuoId.Value : val);
             puHuo.addTime = new DateTime?(DateTime.Now);
             puHuo.st = "0";
             puHuo.endTime = new DateTime?(DateTime.Now);
