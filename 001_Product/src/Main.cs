@@ -292,7 +292,7 @@ namespace Product
             MessageBox.Show("软件已有更新，请退出重新登录！","提示");
             this.Hide();
             GC.Collect();
-            Soft login = new Soft();
+            NewLogin login = new NewLogin();
             login.Show();
         }
 
@@ -356,7 +356,7 @@ namespace Product
         public void loginCallBack(string sessionKey,string refresh_token)
         {
             Product.Code.Controller controller = new Product.Code.Controller();
-            AjaxCallBackSt ajaxCallBackSt = controller.saveSessionKey(baseForm.loginUserid, sessionKey,refresh_token);
+            AjaxCallBackSt ajaxCallBackSt = controller.saveSessionKey(0, baseForm.loginUserid, sessionKey, refresh_token, 0);
             if (ajaxCallBackSt.status == 0)
             {
                 MessageBox.Show(ajaxCallBackSt.msg,"提示");
