@@ -13,6 +13,7 @@ grep -q 'shop.example api.pdd-upload.example' /etc/hosts || echo '127.0.0.1 shop
 crt=/usr/local/share/ca-certificates/shop.example.crt
 key=/etc/ssl/private/shop.example.key
 if [ ! -f $crt ] || [ ! -f $key ]; then
+  mkdir -p /etc/ssl/private
   openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=shop.example -addext subjectAltName=DNS:shop.example \
     -keyout $key -out $crt 2>/dev/null
   rm -f $(grep -ls shop.example /usr/share/.mono/certs/Trust/*)
