@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Product;
 using Product.Code;
@@ -6,6 +7,8 @@ using Xunit;
 
 public class NewLoginTests : DbTest
 {
+    private static MainWin opened;
+
     private static List<string> Login(string username, string password)
     {
         return Ui.Messages(() =>
@@ -15,6 +18,7 @@ public class NewLoginTests : DbTest
             form.Controls.Find("txtUserName", true)[0].Text = username;
             form.Controls.Find("txtPassword", true)[0].Text = password;
             ((Button)form.Controls.Find("btnLogin", true)[0]).PerformClick();
+            opened = Application.OpenForms.OfType<MainWin>().LastOrDefault();
             form.Close();
         });
     }
@@ -31,6 +35,7 @@ public class NewLoginTests : DbTest
     public void TheSeededUser_IsLoggedIn_AndMainWinOpens()
     {
         baseForm.loginUserid = 0;
+        baseForm.sessionToken = "";
 
         // MainWin's engine check shows its message as the window loads.
         Assert.Equal(new[] { "系统IE版本过低，请下载安装IE8核心！" }, Login("demo", "demo123"));
@@ -39,5 +44,9 @@ public class NewLoginTests : DbTest
         Assert.Equal(1, baseForm.loginUser.userLevel);
         Assert.Equal("未绑定旺旺", baseForm.loginNick);
         Assert.Equal(0, baseForm.isSessionKey);
+
+        // The first page of the MainWin it opens is the user's own, not the expired one.
+        string page = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(opened.HostUrl);
+        Assert.Contains("张三 (demo)", page);
     }
 }

@@ -35,6 +35,7 @@ namespace Product.Code
                 baseForm.loginNick = (string)result["nick"];
                 baseForm.loginPddNick = (string)result["pddNick"];
                 baseForm.isSessionKey = SqlDataProvider.getAppSessionKey(baseForm.loginUserid, "taobao") == "" ? 0 : 1;
+                baseForm.sessionToken = getLoginToken(baseForm.loginUserid, "");
             }
             return callBack;
         }
