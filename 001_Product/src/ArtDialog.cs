@@ -40,10 +40,13 @@ namespace Product
             this.lbText.Text = Content;
             this.timeDialog.Start();
             this.panBody.BackgroundImage = Image.FromStream(AssemblyWinUI.GetManifestResourceStream("Product.Resources.MainWin.ArtDialog.bg.png"));
-            Bitmap bMouseIn = new Bitmap(Image.FromStream(AssemblyWinUI.GetManifestResourceStream("Product.Resources.MainWin.ArtDialog.ArtDialog_Close.png")));
+            Image closeImage = Image.FromStream(AssemblyWinUI.GetManifestResourceStream("Product.Resources.MainWin.ArtDialog.ArtDialog_Close.png"));
+            Bitmap bMouseIn = new Bitmap(closeImage);
             this.btnClose.NormalImage = bMouseIn.Clone(new Rectangle(0, 0, 36, 16), System.Drawing.Imaging.PixelFormat.Format64bppPArgb);
             this.btnClose.MouseMoveImage = bMouseIn.Clone(new Rectangle(36, 0, 36, 16), System.Drawing.Imaging.PixelFormat.Format64bppPArgb);
             this.btnClose.MouseDownImage = bMouseIn.Clone(new Rectangle(72, 0, 36, 16), System.Drawing.Imaging.PixelFormat.Format64bppPArgb);
+            bMouseIn.Dispose();
+            closeImage.Dispose();
         }
 
         private void Win_MouseMove(object sender, MouseEventArgs e)

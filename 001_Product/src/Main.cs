@@ -15,6 +15,8 @@ using System.Management;
 using Newtonsoft.Json;
 using Product.Code;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace Product
 {
@@ -42,7 +44,7 @@ namespace Product
             switch (e.FunctionName)
             {
                 case "OpenAlipay":
-                    System.Diagnostics.Process.Start(((object[])e.Arguments)[0].ToString());
+                    openWin(((object[])e.Arguments)[0].ToString());
                     break;
                 case "showTaobaoLogin2":
                     showTaobaoLogin2();
@@ -54,7 +56,7 @@ namespace Product
                     offlineUser();
                     break;
                 case "SubmitPuHuo":
-                    SubmitPuHuo(((object[])e.Arguments)[0].ToString(), ((object[])e.Arguments)[1].ToString(), ((object[])e.Arguments)[2].ToString(), ((object[])e.Arguments)[3].ToString(), ((object[])e.Arguments)[4].ToString(), ((object[])e.Arguments)[5].ToString());
+                    e.ReturnValue = SubmitPuHuo(((object[])e.Arguments)[0].ToString(), ((object[])e.Arguments)[1].ToString(), ((object[])e.Arguments)[2].ToString(), ((object[])e.Arguments)[3].ToString(), ((object[])e.Arguments)[4].ToString(), ((object[])e.Arguments)[5].ToString());
                     break;
                 case "OpenWebUrl":
                     OpenWebUrl(((object[])e.Arguments)[0].ToString());
@@ -91,7 +93,7 @@ namespace Product
                         regTest.SetValue("username", ((object[])e.Arguments)[2].ToString());
                         if (((object[])e.Arguments)[1].ToString().ToUpper() == "TRUE")
                         {
-                            regTest.SetValue("password", ((object[])e.Arguments)[3].ToString());
+                            regTest.SetValue("password", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(((object[])e.Arguments)[3].ToString()), null, DataProtectionScope.CurrentUser)));
                         }
                         else
                         {
@@ -390,20 +392,20 @@ namespace Product
                 e.Accepted = false;
                 MessageBox.Show("注册成功!下一步请下载客户端", "minetor");
             }
-            else if (e.TargetUrl.Contains("item.taobao.com"))
+            else if (e.TargetUrl.Contains("item.taobao.com") && e.TargetUrl.Split('^').Length > 2)
             {
                 string[] strData;
                 char[] delimiter = new char[] { '^' };
                 strData = e.TargetUrl.Split(delimiter);
                 TaobaoCharge tc = new TaobaoCharge();
                 tc.strUrl = strData[0];
-                tc.iAmount = Convert.ToInt32(strData[1]);
+                int.TryParse(strData[1], out tc.iAmount);
                 tc.strUserName = strData[2];
                 tc.Show();
             }
             else
             {
-                System.Diagnostics.Process.Start(e.TargetUrl);
+                openWin(e.TargetUrl);
             }            
         }
 
@@ -415,7 +417,7 @@ namespace Product
         private void webView1_LoadCompleted(object sender, LoadCompletedEventArgs e)
         {
             RegistryKey regTest = null;
-            regTest = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft", true);
+            regTest = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft");
             string user = "";string pass = "";
             if (regTest.GetValue("username") != null)
             { 
@@ -424,6 +426,13 @@ namespace Product
             if (regTest.GetValue("password") != null)
             {
                 pass = regTest.GetValue("password").ToString(); 
+                try
+                {
+                    //已加密保存的密码；旧版本保存的明文原样使用
+                    pass = pass == "" ? "" : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(pass), null, DataProtectionScope.CurrentUser));
+                }
+                catch
+                { }
             }
             this.webView1.EvalScript("SetLoginInfo(" + JsonConvert.SerializeObject(user) + "," + JsonConvert.SerializeObject(pass) + ")");
             regTest.Close();

@@ -25,11 +25,14 @@ namespace Product
         }
 
         /// <summary>
-        /// 用默认浏览器打开网页
+        /// 用默认浏览器打开网页；只打开 http、https 地址，不启动本地程序
         /// </summary>
         public void openWin(string url)
         {
-            Process.Start(url);
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                Process.Start(url);
+            }
         }
 
         /// <summary>

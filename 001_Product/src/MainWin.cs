@@ -71,6 +71,7 @@ namespace Product
                     base.Dispose();
                     Application.Exit();
                     Application.ExitThread();
+                    return;
                 }
             }
             catch
@@ -90,11 +91,14 @@ namespace Product
             
             
             this.labUserName.Text = baseForm.loginNick;
+            this.labUserName.Click -= new EventHandler(labUserName_Click);
             this.labUserName.Click += new EventHandler(labUserName_Click);
             this.labPddUserName.Text = baseForm.loginPddNick;
+            this.labPddUserName.Click -= new EventHandler(labPddUserName_Click);
             this.labPddUserName.Click += new EventHandler(labPddUserName_Click);
             //执行获取sessionToken
             baseForm.sessionToken = Controller.getLoginToken(baseForm.loginUserid, "");
+            HostUrl = Controller.baseHost + "/pages/index.aspx?token=" + baseForm.sessionToken;
             //首页加载
             WebBrowserUrl(HostUrl);
             
@@ -564,6 +568,7 @@ namespace Product
             if (webBrowser1.StatusText.StartsWith("http") && webBrowser1.StatusText.ToLower().Contains("shareall.aspx"))
             {
                 openWin(webBrowser1.StatusText);
+                e.Cancel = true;
             }
         }
 

@@ -48,6 +48,7 @@ namespace EO.WebBrowser
     {
         public string FunctionName { get; set; }
         public object Arguments { get; set; }
+        public object ReturnValue { get; set; }
     }
 
     public class MenuItem
