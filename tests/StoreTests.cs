@@ -74,6 +74,10 @@ public class StoreTests : DbTest
         Assert.Equal("M", Field(item, "v2"));
         byte[] picture = Convert.FromBase64String(Field(item, "thumb").Substring("data:image/jpg;base64,".Length));
         Assert.Equal(0x89, picture[0]);
+        using (var image = System.Drawing.Image.FromStream(new MemoryStream(picture)))
+        {
+            Assert.Equal(System.Drawing.Image.FromFile("../../../../stubs/BackOffice/img/dress.png").Size, image.Size);
+        }
         Assert.NotEqual("", Field(item, "thumb1"));
         Assert.Null(Field(item, "thumb2"));
         Assert.Equal(1, SqlDataProvider.executeScalar("select puhuoNum from BoUser where userid=1"));
@@ -137,6 +141,40 @@ public class StoreTests : DbTest
         Assert.All(Items(batch["id"]), i => Assert.Equal("1", i["st"]));
         Assert.Equal(6, StoreItems("pinduoduo").Count);
         Assert.Equal(6, SqlDataProvider.executeScalar("select puhuoNum from BoUser where userid=1"));
+    }
+
+    /// <summary>
+    /// The store does not answer while a run is redone: its item fails, and so does the run, which
+    /// no longer stays in progress.
+    /// </summary>
+    [Fact]
+    public void Redo_WhileTheStoreIsDown_EndsPartlyFailed()
+    {
+        StorePddKey();
+        new controller().run("etyun", "demo", UserId, "add", Shirt, "50011", "", "");
+        new WxController().run("wx", "demo", UserId, "add", Shirt, "122", "", "");
+        new PddController().run("pinduoduo", "demo", UserId, "add", Dress, "12_1_80", "", "");
+        FailItems();
+        string backOffice = config.baseHost, wx = WxController.wxUrl, pdd = PddController.pddUrl;
+        try
+        {
+            config.baseHost = "http://localhost:9";
+            new controller().runReDoGoods("etyun", "demo", UserId, "reDoAddGoods", "", "50011", "", Runs()[0]["id"].ToString());
+            config.baseHost = backOffice;
+            WxController.wxUrl = "localhost:9";
+            new WxController().runReDoGoods("wx", "demo", UserId, "reDoAddGoods", "", "122", "", Runs()[1]["id"].ToString());
+            PddController.pddUrl = "http://localhost:9";
+            new PddController().runReDoGoods("pinduoduo", "demo", UserId, "reDoAddSubGoods", "", "12_1_80", "", Items(Runs()[2]["id"])[0]["id"].ToString());
+        }
+        finally
+        {
+            config.baseHost = backOffice;
+            WxController.wxUrl = wx;
+            PddController.pddUrl = pdd;
+        }
+
+        Assert.Equal(new[] { "-2", "-2", "-2" }, Runs().Select(r => r["st"]));
+        Assert.All(Runs(), r => Assert.Equal("上传失败,请重铺", Items(r["id"])[0]["bak1"]));
     }
 
     [Fact]

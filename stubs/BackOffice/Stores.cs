@@ -22,8 +22,6 @@ static class Stores
             }
             foreach (string key in f.Keys.Where(k => k.StartsWith("thumb") && f[k] != "").ToList())
             {
-                // The client appends the base64 pictures without encoding them, so '+' arrives as ' '.
-                f[key] = f[key].Replace(' ', '+');
                 int comma = f[key].IndexOf(',');
                 if (!f[key].StartsWith("data:image/") || comma < 0 || !Convert.TryFromBase64String(f[key][(comma + 1)..], new byte[f[key].Length], out _))
                 {

@@ -9,10 +9,10 @@ namespace ClientTaobaoApi
     public class Log
     {
         /// <summary>
-        /// Computed once when the type is first used, so a long-running process keeps writing to
-        /// the file of its start day after midnight.
+        /// Computed at each use, so a long-running process writes to the new day's file after
+        /// midnight.
         /// </summary>
-        private static string logFile = AppDomain.CurrentDomain.BaseDirectory + "log/" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+        private static string logFile { get { return AppDomain.CurrentDomain.BaseDirectory + "log/" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt"; } }
 
         public static void writeLog(string logInfo)
         {
@@ -64,10 +64,19 @@ namespace ClientTaobaoApi
         private static void createAndWriteLogFile(string logInfo)
         {
           
-            // The log folder is created first; denied access still throws to the caller, since
-            // the file is opened outside the try.
-            Directory.CreateDirectory(Path.GetDirectoryName(logFile));
-            FileStream fs = new FileStream(logFile, FileMode.Create, FileAccess.Write);
+            // The log folder is created first; a failure there or in opening the file, denied
+            // access among them, is only printed to the console, as in writeLogToFile.
+            FileStream fs;
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(logFile));
+                fs = new FileStream(logFile, FileMode.Create, FileAccess.Write);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+                return;
+            }
 
             try
             {

@@ -165,6 +165,10 @@ namespace ClientTaobaoApi.Controller
                         subpl.bak1 = "上传失败,请重铺";
                         subpl.updateTime = DateTime.Now;
                         subpl.Update();
+                        pl.st = "-2";
+                        pl.bak1 = "";
+                        pl.endTime = DateTime.Now;
+                        pl.Update();
 
                     }
                 }

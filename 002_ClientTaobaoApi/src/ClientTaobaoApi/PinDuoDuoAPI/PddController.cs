@@ -208,6 +208,10 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                         psl.bak1 = "上传失败,请重铺";
                         psl.updateTime = DateTime.Now;
                         psl.Update();
+                        puhuoLog.st = "-2";
+                        puhuoLog.bak1 = "";
+                        puhuoLog.endTime = DateTime.Now;
+                        puhuoLog.Update();
                     }
                     #endregion
                 }
@@ -569,7 +573,7 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
             CollectHelper helper = new CollectHelper();
             string url = API.config.baseHost + "/ajax/ClientTaobaoApi/HandlerClientData.aspx";
             // The counter is kept per user name, not per user id.
-            string postData = "action=upUserPuhuoNum&username=" + userName + "&sign=" + API.config.getSign();
+            string postData = "action=upUserPuhuoNum&username=" + HttpUtility.UrlEncode(userName) + "&sign=" + API.config.getSign();
             //region 采集请求
             string html = helper.CollectHtml(url, postData, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
             //endregion
@@ -639,16 +643,16 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
             {
                 Random rd = new Random();
                 var webRequest = WebRequest.Create(strUrl);
-                var webRespose = webRequest.GetResponse();
-                var stream = webRespose.GetResponseStream();//创建本地文件写入流
-
+                using (var webRespose = webRequest.GetResponse())
+                using (var stream = webRespose.GetResponseStream())//创建本地文件写入流
                 // The image is converted before the stream is closed, because Image.FromStream
                 // needs the stream while the image is in use.
-                Image image = System.Drawing.Image.FromStream(stream);
-                byte[] buffer = convertByte(image);
-                string base64 = Convert.ToBase64String(buffer);
-                stream.Close();
-                return base64;
+                using (Image image = System.Drawing.Image.FromStream(stream))
+                {
+                    byte[] buffer = convertByte(image);
+                    string base64 = Convert.ToBase64String(buffer);
+                    return base64;
+                }
             }
             return "";
         }

@@ -172,6 +172,10 @@ namespace ClientTaobaoApi.WxAPI
                         sub.bak1 = "上传失败,请重铺";
                         sub.updateTime = new DateTime?(DateTime.Now);
                         sub.Update();
+                        puHuo.st = "-2";
+                        puHuo.bak1 = "";
+                        puHuo.endTime = new DateTime?(DateTime.Now);
+                        puHuo.Update();
                     }
                 }
             }
@@ -410,7 +414,7 @@ namespace ClientTaobaoApi.WxAPI
             string[] skustr = bak1.Split('@');
             CollectHelper collectHelper = new CollectHelper();
             System.Text.StringBuilder param = new System.Text.StringBuilder();
-            param.Append("action=puhuo").Append("&username=" + username).Append("&truename=" + truename).Append("&mobile=" + username).Append("&title=" + HttpUtility.UrlEncode(proTitle, System.Text.Encoding.UTF8)).Append("&catid=" + catid).Append("&price=" + strprice).Append("&dpprice=" + mastprice).Append("&amount=" + amount).Append("&content=" + HttpUtility.UrlEncode(content, System.Text.Encoding.UTF8)).Append("&proid="+HttpUtility.UrlEncode(goods_guid, System.Text.Encoding.UTF8)).Append("&usernick="+ usernick);
+            param.Append("action=puhuo").Append("&username=" + HttpUtility.UrlEncode(username, System.Text.Encoding.UTF8)).Append("&truename=" + HttpUtility.UrlEncode(truename, System.Text.Encoding.UTF8)).Append("&mobile=" + HttpUtility.UrlEncode(username, System.Text.Encoding.UTF8)).Append("&title=" + HttpUtility.UrlEncode(proTitle, System.Text.Encoding.UTF8)).Append("&catid=" + catid).Append("&price=" + strprice).Append("&dpprice=" + mastprice).Append("&amount=" + amount).Append("&content=" + HttpUtility.UrlEncode(content, System.Text.Encoding.UTF8)).Append("&proid="+HttpUtility.UrlEncode(goods_guid, System.Text.Encoding.UTF8)).Append("&usernick="+ HttpUtility.UrlEncode(usernick, System.Text.Encoding.UTF8));
             int i = 1;            
             foreach (string s in skustr)
             {
@@ -426,8 +430,8 @@ namespace ClientTaobaoApi.WxAPI
                 // position in the '@' list: "a-x@@b-y" sends n1=a&v1=x and n3=b&v3=y, with no n2.
                 i++;
             }
-            // img is already a "thumb=...&thumb1=..." fragment built by getItemPic, so it is
-            // appended as it stands and not encoded again.
+            // img is already a "thumb=...&thumb1=..." fragment built by getItemPic, its values
+            // encoded there, so it is appended as it stands and not encoded again.
             param.Append("&" + img);
             string prms = param.ToString();
             SendUrl = collectHelper.CollectHtml2(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
@@ -448,7 +452,7 @@ namespace ClientTaobaoApi.WxAPI
         {
             CollectHelper c = new CollectHelper();
             string url = API.config.baseHost + "/ajax/ClientTaobaoApi/HandlerClientData.aspx";
-            string prms = "action=upUserPuhuoNum&username=" + userName + "&sign=" + API.config.getSign();
+            string prms = "action=upUserPuhuoNum&username=" + HttpUtility.UrlEncode(userName) + "&sign=" + API.config.getSign();
             string kwstr = c.CollectHtml(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
             return kwstr;
         }
@@ -489,11 +493,11 @@ namespace ClientTaobaoApi.WxAPI
                         {
                             if (j == 0)
                             {
-                                p = "thumb=" + "data:image/jpg;base64," + GetImgByUrl(mimg);
+                                p = "thumb=" + HttpUtility.UrlEncode("data:image/jpg;base64," + GetImgByUrl(mimg));
                             }
                             else
                             {
-                                p += "&thumb"+j+"=" + "data:image/jpg;base64," + GetImgByUrl(mimg);
+                                p += "&thumb"+j+"=" + HttpUtility.UrlEncode("data:image/jpg;base64," + GetImgByUrl(mimg));
                             }
                         }
                         j++;
@@ -513,18 +517,17 @@ namespace ClientTaobaoApi.WxAPI
             if (!string.IsNullOrWhiteSpace(strUrl))
             {
                 Random rnd = new Random();
-                System.IO.Stream stream = null;
                 System.Net.WebRequest webReq = System.Net.WebRequest.Create(strUrl);
-                System.Net.WebResponse webRes = webReq.GetResponse();
-                stream = webRes.GetResponseStream();
-
+                using (System.Net.WebResponse webRes = webReq.GetResponse())
+                using (System.IO.Stream stream = webRes.GetResponseStream())
                 // The image is decoded and saved again in the format it was read as, then base64
                 // encoded for the form field.
-                System.Drawing.Image img = System.Drawing.Image.FromStream(stream);
-                byte[] byteArray = convertByte(img);
-                string base64Str = Convert.ToBase64String(byteArray);
-                stream.Close();
-                return base64Str;
+                using (System.Drawing.Image img = System.Drawing.Image.FromStream(stream))
+                {
+                    byte[] byteArray = convertByte(img);
+                    string base64Str = Convert.ToBase64String(byteArray);
+                    return base64Str;
+                }
             }
             else
                 return "";

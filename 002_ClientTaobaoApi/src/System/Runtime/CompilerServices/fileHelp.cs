@@ -37,8 +37,8 @@ namespace ClientTaobaoApi.API
         public static string getAssemblyPath()
         {
             string strFullname = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
-            //从第8位开始截取
-            strFullname = strFullname.Substring(8, strFullname.Length - 8);
+            //文件地址转为本地路径
+            strFullname = new Uri(strFullname).LocalPath.Replace('\\', '/');
             string[] fPathArr = strFullname.Split('/');
             string assemblyPath = "";//最终目录                
 
@@ -55,12 +55,17 @@ namespace ClientTaobaoApi.API
         /// <returns>字节流</returns>
         public static byte[] ReadFile(string filePath)
         {
-            FileStream fs = File.OpenRead(filePath);
-            byte[] data = new byte[fs.Length];
-            // A single Read is assumed to fill the whole buffer; the return count is not checked.
-            fs.Read(data, 0, data.Length);
-            fs.Close();
-            return data;
+            using (FileStream fs = File.OpenRead(filePath))
+            {
+                byte[] data = new byte[fs.Length];
+                // Read until the buffer is full, since one Read may return fewer bytes.
+                int offset = 0, count;
+                while (offset < data.Length && (count = fs.Read(data, offset, data.Length - offset)) > 0)
+                {
+                    offset += count;
+                }
+                return offset == data.Length ? data : data.Take(offset).ToArray();
+            }
         }
 
 
@@ -105,11 +110,12 @@ namespace ClientTaobaoApi.API
             try
             {
                 byte[] fileData = getFileContent(fromPath);
-                // FileMode.Create overwrites an existing file; the stream stays open if Write
+                // FileMode.Create overwrites an existing file; the stream is closed even if Write
                 // throws.
-                FileStream fileStream = new FileStream(savePath, FileMode.Create);
-                fileStream.Write(fileData, 0, fileData.Length);
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(savePath, FileMode.Create))
+                {
+                    fileStream.Write(fileData, 0, fileData.Length);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -152,12 +158,12 @@ namespace ClientTaobaoApi.API
             try
             {
                 // ".txt" is always appended to fileName; any error, including a missing folder, is
-                // silently ignored.
-                StreamWriter sw = File.AppendText(fileName + ".txt");
-                // '开始写入
-                sw.WriteLine(content);
-                // '关闭流
-                sw.Close();
+                // silently ignored, and the writer is closed even if WriteLine throws.
+                using (StreamWriter sw = File.AppendText(fileName + ".txt"))
+                {
+                    // '开始写入
+                    sw.WriteLine(content);
+                }
             }
             catch (Exception)
             {
