@@ -21,7 +21,7 @@ namespace Product
     [System.Runtime.InteropServices.ComVisibleAttribute(true)] 
     public partial class MainWin : MainForm
     {
-        public string HostUrl = Controller.baseHost + "/pages/index.aspx?token=" + baseForm.sessionToken;
+        public string HostUrl { get { return Controller.baseHost + "/pages/index.aspx?token=" + baseForm.sessionToken; } }
         
         private string appUrl = Controller.baseHost + "/index.aspx?param=";
         private string ImageServerUrl = "http://image.shop-images.example/upload/goods/";
@@ -98,7 +98,6 @@ namespace Product
             this.labPddUserName.Click += new EventHandler(labPddUserName_Click);
             //执行获取sessionToken
             baseForm.sessionToken = Controller.getLoginToken(baseForm.loginUserid, "");
-            HostUrl = Controller.baseHost + "/pages/index.aspx?token=" + baseForm.sessionToken;
             //首页加载
             WebBrowserUrl(HostUrl);
             
