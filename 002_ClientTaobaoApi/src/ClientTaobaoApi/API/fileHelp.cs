@@ -3,23 +3,11 @@ using System.Linq;
 using System.Net;
 using System.IO;
 
-namespace System.Runtime.CompilerServices
-{
-    /// <summary>
-    /// Declaring this attribute lets extension methods compile against a framework that lacks it;
-    /// duplicates the type where the framework already has it.
-    /// </summary>
-    public class ExtensionAttribute : Attribute
-    {
-    }
-}
-
-/// <summary>
-/// 文件帮助类
-/// </summary>
-/// 
 namespace ClientTaobaoApi.API
 {
+    /// <summary>
+    /// 文件帮助类
+    /// </summary>
     public class fileHelp
     {
 
