@@ -34,10 +34,7 @@ namespace ClientTaobaoApi.Controller
         /// </summary>
         public bool checkIsBatchPuhuo(int userid)
         {
-
-            bool f = false;
-            f = SqlDataProvider.checkBatchPuhuoIsExsit(userid);
-            return f;
+            return SqlDataProvider.checkBatchPuhuoIsExsit(userid);
         }
         /// <summary>
         /// True only once the user has at least 10 single-product runs. For example, 9 returns

@@ -51,10 +51,8 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
 
         public bool checkIsBatchPuhuo(int userid)
         {
-            bool result = false;
             // The result comes straight from checkBatchPuhuoIsExsit.
-            result = API.SqlDataProvider.checkBatchPuhuoIsExsit(userid);
-            return result;
+            return API.SqlDataProvider.checkBatchPuhuoIsExsit(userid);
         }
         /// <summary>
         /// This returns true when the single-job count reaches the limit below.
@@ -105,7 +103,7 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
             int flag = 0;
             try
             {
-                ArrayList data = null; ;
+                ArrayList data = null;
                 if (action == "reDoAddGoods")
                 {
                     data = API.SqlDataProvider.getGoodsGuidByPuHuoId(puhuoId);
@@ -167,8 +165,8 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                             string imageAll = getItemPic(goods_guid);
                             string proSkuJson = GetProSkuPdd(goods_guid);
                            
-                            string detailMsg1 = uploadItem(appsessionkey, goods_guid, goods.supplier, userid, cid, goods.name, goods.mktprice.ToString(), goods.intro, imageAll, proSkuJson);
-                            if (detailMsg1 == "success")
+                            string detailMsg = uploadItem(appsessionkey, goods_guid, goods.supplier, userid, cid, goods.name, goods.mktprice.ToString(), goods.intro, imageAll, proSkuJson);
+                            if (detailMsg == "success")
                             {
                                 // The count goes up only on an exact "success" reply, once per
                                 // item. It runs before the sub-log update, so if it throws, the
@@ -178,13 +176,13 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                             // Reloaded by its own id, so the status below goes to the job this
                             // item runs under: the parent record that may have been reset above.
                             puhuoLog = new PuHuoLog(puhuoLog.id);
-                            psl.st = detailMsg1 == "success" ? "1" : "-1";
-                            psl.bak1 = detailMsg1;
+                            psl.st = detailMsg == "success" ? "1" : "-1";
+                            psl.bak1 = detailMsg;
                             psl.bak2 = addLog;
                             psl.types = "pinduoduo";
                             psl.updateTime = DateTime.Now;
                             psl.Update();
-                            if (detailMsg1 != "success")
+                            if (detailMsg != "success")
                             {
                                 flag = 1;
                             }
@@ -304,15 +302,15 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                      
                         string imageAll = getItemPic(goodsGuid);
                         string proSkuJson = GetProSkuPdd(goodsGuid);
-                        string detailMsg1 = uploadItem(appsessionkey, goodsGuid, goods.supplier, userid, cids_array[i] + "_" + addGoodLog + "_" + supplier, goods.name, goods.mktprice.ToString(), goods.intro, imageAll, proSkuJson);
+                        string detailMsg = uploadItem(appsessionkey, goodsGuid, goods.supplier, userid, cids_array[i] + "_" + addGoodLog + "_" + supplier, goods.name, goods.mktprice.ToString(), goods.intro, imageAll, proSkuJson);
                         #region 日志记录
 
                         // The sub-log is reloaded by id before updating, and the catch does the
                         // same.
                         psl = new PuHuoSubLog(goodLogId);
 
-                        psl.st = detailMsg1 == "success" ? "1" : "-1";
-                        psl.bak1 = detailMsg1;
+                        psl.st = detailMsg == "success" ? "1" : "-1";
+                        psl.bak1 = detailMsg;
                         psl.bak2 = addLog;
                         psl.types = "pinduoduo";
                         psl.updateTime = DateTime.Now;
@@ -320,7 +318,7 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
 
                         #endregion 日志记录
 
-                        if (detailMsg1 == "success")
+                        if (detailMsg == "success")
                         {
                             // This runs after the sub-log was saved as 1. If it throws, the catch
                             // below rewrites that sub-log to -1.
@@ -415,17 +413,17 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                     {
                         string imageAll = getItemPic(str);
                         string proSkuJson = GetProSkuPdd(str);
-                        string detailMsg1 = uploadItem(appsessionkey, str, goods.supplier, userid, cid, goods.name, goods.mktprice.ToString(), goods.intro, imageAll, proSkuJson);
+                        string detailMsg = uploadItem(appsessionkey, str, goods.supplier, userid, cid, goods.name, goods.mktprice.ToString(), goods.intro, imageAll, proSkuJson);
                         #region 日志记录
                         puhuoLog = new PuHuoLog(puhuoid_int);
-                        puhuoLog.st = detailMsg1 == "success" ? "1" : "-1";
-                        puhuoLog.bak1 = detailMsg1;
+                        puhuoLog.st = detailMsg == "success" ? "1" : "-1";
+                        puhuoLog.bak1 = detailMsg;
                         puhuoLog.endTime = DateTime.Now;
                         puhuoLog.Update();
 
                         psl = new PuHuoSubLog(goodLogId);
-                        psl.st = detailMsg1 == "success" ? "1" : "-1";
-                        psl.bak1 = detailMsg1;
+                        psl.st = detailMsg == "success" ? "1" : "-1";
+                        psl.bak1 = detailMsg;
                         psl.bak2 = addLog;
                         psl.types = "pinduoduo";
                         psl.updateTime = DateTime.Now;
@@ -433,7 +431,7 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                         
                         #endregion 日志记录
 
-                        if (detailMsg1 == "success")
+                        if (detailMsg == "success")
                         {
                             UpUserPuhuoNum(username);
                         }
@@ -487,7 +485,7 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
                 lst.Add(item.ToString());
             }
 
-            CollectHelper dalrevel_helper = new CollectHelper();
+            CollectHelper helper = new CollectHelper();
             StringBuilder post_data = new StringBuilder();
             post_data.Append("access_token=" + access_token)
                 .Append("&title=" + HttpUtility.UrlEncode(title, Encoding.UTF8))
@@ -502,8 +500,7 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
             // The picture fields are appended as an already built form fragment and are not
             // encoded here.
             post_data.Append("&" + base64imgList);
-            string datatoaoi = post_data.ToString();
-            result = dalrevel_helper.CollectHtml2(url, datatoaoi, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
+            result = helper.CollectHtml2(url, post_data.ToString(), CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
             // Every reply is logged, successful or not.
             SqlDataProvider.LogPuhuoErr("拼多多", userid, goods_guid, title, result);
             return result;
@@ -535,13 +532,12 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
         public static string PostAddWithLog(int userid, string url, string param, string result)
         {
             // One file per day sits beside the assembly, and each call appends to it.
-            string GuidPath = Path.Combine(AssemblyDirectory, "Log/PinDuoDuoApi" + System.DateTime.Today.ToString("yyyyMMdd") + ".Log");
+            string logPath = Path.Combine(AssemblyDirectory, "Log/PinDuoDuoApi" + System.DateTime.Today.ToString("yyyyMMdd") + ".Log");
             // Creating a directory that already exists does nothing, so this is safe to run on
             // every call.
-            Directory.CreateDirectory(Path.GetDirectoryName(GuidPath));
+            Directory.CreateDirectory(Path.GetDirectoryName(logPath));
 
-            StreamWriter SW;
-            SW = new StreamWriter(GuidPath, true, Encoding.UTF8);
+            StreamWriter SW = new StreamWriter(logPath, true, Encoding.UTF8);
             SW.WriteLine(string.Format("{0} UsesrID:{1}，Url：{2}，\r\nParam：{3}\r\nResult:{4}\r\n", System.DateTime.Now.ToString("HH:mm:ss"), userid, url, param, result));
             SW.Close();
             return result;
@@ -641,10 +637,9 @@ namespace ClientTaobaoApi.PinDuoDuoAPI
             // A null or whitespace URL returns an empty string without any request.
             if (!string.IsNullOrWhiteSpace(strUrl))
             {
-                Random rd = new Random();
                 var webRequest = WebRequest.Create(strUrl);
-                using (var webRespose = webRequest.GetResponse())
-                using (var stream = webRespose.GetResponseStream())//创建本地文件写入流
+                using (var webResponse = webRequest.GetResponse())
+                using (var stream = webResponse.GetResponseStream())//创建本地文件写入流
                 // The image is converted before the stream is closed, because Image.FromStream
                 // needs the stream while the image is in use.
                 using (Image image = System.Drawing.Image.FromStream(stream))

@@ -31,9 +31,7 @@ namespace ClientTaobaoApi.WxAPI
         }
         public bool checkIsBatchPuhuo(int userid)
         {
-            bool result = false;
-            result = SqlDataProvider.checkBatchPuhuoIsExsit(userid);
-            return result;
+            return SqlDataProvider.checkBatchPuhuoIsExsit(userid);
         }
         public bool checkIsSignlePuhuo(int userid)
         {
@@ -68,9 +66,9 @@ namespace ClientTaobaoApi.WxAPI
 
             // For "reDoAddSubGoods" puhuoId is an item's id: the job is that item's.
             PuHuoLog puHuo = new PuHuoLog(action == "reDoAddSubGoods" ? new PuHuoSubLog(val).puhuoId.Value : val);
-            puHuo.addTime = new DateTime?(DateTime.Now);
+            puHuo.addTime = DateTime.Now;
             puHuo.st = "0";
-            puHuo.endTime = new DateTime?(DateTime.Now);
+            puHuo.endTime = DateTime.Now;
             puHuo.bak2 = types;
             puHuo.Update();
             try
@@ -95,20 +93,12 @@ namespace ClientTaobaoApi.WxAPI
                     int sid = int.Parse(ht["sid"].ToString());
                     Goods good = new Goods(new Guid(goods_guid));
 
-                    string imei = "";
+                    string sellerCatsVal = "";
                     if (types == "wx")
                     {
                         // Retried items get the "_dsld" suffix, while first runs use "_wx". Code
                         // that matches on bak2 must accept both.
-                        imei = string.Concat(new object[]
-						{
-							userid,
-							"_",
-							good.id,
-							"_",
-							good.supplier,
-							"_dsld"
-						});
+                        sellerCatsVal = userid + "_" + good.id + "_" + good.supplier + "_dsld";
                     }
                     PuHuoSubLog sub = new PuHuoSubLog(sid);
                     // With no category, the parent of each sub-record is checked. Single-item
@@ -119,14 +109,14 @@ namespace ClientTaobaoApi.WxAPI
                         if (puHuoZ.type == "signle")
                         {
                             puHuo = new PuHuoLog(sub.puhuoId.Value);
-                            puHuo.addTime = new DateTime?(DateTime.Now);
+                            puHuo.addTime = DateTime.Now;
                             puHuo.st = "0";
-                            puHuo.endTime = new DateTime?(DateTime.Now);
+                            puHuo.endTime = DateTime.Now;
                             puHuo.bak2 = types;
                             puHuo.Update();
                         }
                     }
-                    sub.updateTime = new DateTime?(DateTime.Now);
+                    sub.updateTime = DateTime.Now;
                     sub.goodTitle = good.name;
                     sub.bak1 = "";
                     sub.st = "0";
@@ -136,23 +126,23 @@ namespace ClientTaobaoApi.WxAPI
                     {
                         if (types == "wx")
                         {
-                            string pic2 = this.getItemPic(goods_guid);
+                            string pic = this.getItemPic(goods_guid);
                             string sku = WxController.GetProSku(goods_guid);
-                            string rsp2 = WxController.uploadItem(userid, goods_guid, strUsers[2], username, strUsers[1], cid, good.name, good.price.ToString(), good.mktprice.ToString(), good.store.ToString(), good.intro.ToString(), pic2, sku);
+                            string rsp = WxController.uploadItem(userid, goods_guid, strUsers[2], username, strUsers[1], cid, good.name, good.price.ToString(), good.mktprice.ToString(), good.store.ToString(), good.intro.ToString(), pic, sku);
                             // The user's publish count is only raised on a literal "success"
                             // reply. Any other text counts as a failure and is stored in bak1.
-                            if (rsp2 == "success")
+                            if (rsp == "success")
                             {
                                 WxController.UpUserPuhuoNum(username);
                             }
                             puHuo = new PuHuoLog(puHuo.id);
-                            sub.st = ((rsp2 == "success") ? "1" : "-1");
-                            sub.bak1 = rsp2;
-                            sub.bak2 = imei;
-                            sub.updateTime = new DateTime?(DateTime.Now);
+                            sub.st = ((rsp == "success") ? "1" : "-1");
+                            sub.bak1 = rsp;
+                            sub.bak2 = sellerCatsVal;
+                            sub.updateTime = DateTime.Now;
                             sub.Update();
                             sub.types = types;
-                            if (rsp2 != "success")
+                            if (rsp != "success")
                             {
                                 isError = 1;
                             }
@@ -161,7 +151,7 @@ namespace ClientTaobaoApi.WxAPI
                             // items succeed.
                             puHuo.st = ((isError == 1) ? "-2" : "1");
                             puHuo.bak1 = "";
-                            puHuo.endTime = new DateTime?(DateTime.Now);
+                            puHuo.endTime = DateTime.Now;
                             puHuo.Update();
                         }
                     }
@@ -170,11 +160,11 @@ namespace ClientTaobaoApi.WxAPI
                         isError = 1;
                         sub.st = "-1";
                         sub.bak1 = "上传失败,请重铺";
-                        sub.updateTime = new DateTime?(DateTime.Now);
+                        sub.updateTime = DateTime.Now;
                         sub.Update();
                         puHuo.st = "-2";
                         puHuo.bak1 = "";
-                        puHuo.endTime = new DateTime?(DateTime.Now);
+                        puHuo.endTime = DateTime.Now;
                         puHuo.Update();
                     }
                 }
@@ -183,7 +173,7 @@ namespace ClientTaobaoApi.WxAPI
             {
                 puHuo.st = "-1";
                 puHuo.bak1 = "上传失败,请重铺";
-                puHuo.endTime = new DateTime?(DateTime.Now);
+                puHuo.endTime = DateTime.Now;
                 puHuo.Update();
             }
         }
@@ -198,10 +188,10 @@ namespace ClientTaobaoApi.WxAPI
             string users = WxController.GetUsers(JsonHelper.ToJson(userid));
             string[] strUsers = users.Split('_');
             PuHuoLog puHuo = new PuHuoLog();
-            puHuo.userid = new int?(userid);
-            puHuo.addTime = new DateTime?(DateTime.Now);
+            puHuo.userid = userid;
+            puHuo.addTime = DateTime.Now;
             puHuo.st = "0";
-            puHuo.endTime = new DateTime?(DateTime.Now);
+            puHuo.endTime = DateTime.Now;
             puHuo.type = "batch";
             puHuo.val = categoryCid;
             puHuo.puHuoContent = category_Name + "类目铺货";
@@ -217,23 +207,15 @@ namespace ClientTaobaoApi.WxAPI
                 {
                     string goods_guid = ht["goods_guid"].ToString();
                     Goods good = new Goods(new Guid(goods_guid));
-                    string imei = "";
+                    string sellerCatsVal = "";
                     if (types == "wx")
                     {
-                        imei = string.Concat(new object[]
-						{
-							userid,
-							"_",
-							good.id,
-							"_",
-							good.supplier,
-							"_wx"
-						});
+                        sellerCatsVal = userid + "_" + good.id + "_" + good.supplier + "_wx";
                     }
                     PuHuoSubLog sub = new PuHuoSubLog();
-                    sub.puhuoId = new int?(id);
+                    sub.puhuoId = id;
                     sub.goodId = goods_guid;
-                    sub.updateTime = new DateTime?(DateTime.Now);
+                    sub.updateTime = DateTime.Now;
                     sub.goodTitle = good.name;
                     sub.types = types;
                     sub.st = "0";
@@ -247,7 +229,7 @@ namespace ClientTaobaoApi.WxAPI
                         {
                             string pic = this.getItemPic(goods_guid);
                             string sku = WxController.GetProSku(goods_guid);
-                            string rsp = WxController.uploadItem(userid, goods_guid, strUsers[2], username, strUsers[1], cid, good.name, good.price.ToString(), good.mktprice.ToString(), good.store.ToString(), good.intro.ToString(), pic, sku); ;
+                            string rsp = WxController.uploadItem(userid, goods_guid, strUsers[2], username, strUsers[1], cid, good.name, good.price.ToString(), good.mktprice.ToString(), good.store.ToString(), good.intro.ToString(), pic, sku);
                             if (rsp == "success")
                             {
                                 WxController.UpUserPuhuoNum(username);
@@ -255,9 +237,9 @@ namespace ClientTaobaoApi.WxAPI
                             puHuo = new PuHuoLog(id);
                             sub.st = ((rsp == "success") ? "1" : "-1");
                             sub.bak1 = rsp;
-                            sub.bak2 = imei;
+                            sub.bak2 = sellerCatsVal;
                             sub.types = types;
-                            sub.updateTime = new DateTime?(DateTime.Now);
+                            sub.updateTime = DateTime.Now;
                             sub.Update();
                             if (rsp != "success")
                             {
@@ -273,7 +255,7 @@ namespace ClientTaobaoApi.WxAPI
                         sub = new PuHuoSubLog(sid);
                         sub.st = "-1";
                         sub.bak1 = "上传失败,请重铺";
-                        sub.updateTime = new DateTime?(DateTime.Now);
+                        sub.updateTime = DateTime.Now;
                         sub.Update();
                     }
                 }
@@ -283,7 +265,7 @@ namespace ClientTaobaoApi.WxAPI
                 // loading the goods list.
                 puHuo.st = ((isError == 1) ? "-2" : "1");
                 puHuo.bak1 = "";
-                puHuo.endTime = new DateTime?(DateTime.Now);
+                puHuo.endTime = DateTime.Now;
                 puHuo.Update();
             }
             catch (Exception ex2)
@@ -291,7 +273,7 @@ namespace ClientTaobaoApi.WxAPI
                 puHuo = new PuHuoLog(id);
                 puHuo.st = "-1";
                 puHuo.bak1 = "上传失败,请重铺";
-                puHuo.endTime = new DateTime?(DateTime.Now);
+                puHuo.endTime = DateTime.Now;
                 puHuo.Update();
             }
         }
@@ -305,35 +287,26 @@ namespace ClientTaobaoApi.WxAPI
             string[] guids = guid.Split(',');
             string users = WxController.GetUsers(JsonHelper.ToJson(userid));
             string[] strUsers = users.Split('_');
-            string[] array = guids;
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < guids.Length; i++)
             {
-                string g = array[i];
+                string g = guids[i];
                 // Blank entries, such as those from trailing or doubled commas, are skipped
                 // without creating log records.
-                if (!(g.Trim() == ""))
+                if (g.Trim() != "")
                 {
                     try
                     {
                         Goods good = new Goods(new Guid(g));
-                        string imei = "";
+                        string sellerCatsVal = "";
                         if (types == "wx")
                         {
-                            imei = string.Concat(new object[]
-							{
-								userid,
-								"_",
-								good.id,
-								"_",
-								good.supplier,
-								"_wx"
-							});
+                            sellerCatsVal = userid + "_" + good.id + "_" + good.supplier + "_wx";
                         }
                         PuHuoLog puHuo = new PuHuoLog();
-                        puHuo.userid = new int?(userid);
-                        puHuo.addTime = new DateTime?(DateTime.Now);
+                        puHuo.userid = userid;
+                        puHuo.addTime = DateTime.Now;
                         puHuo.st = "0";
-                        puHuo.endTime = new DateTime?(DateTime.Now);
+                        puHuo.endTime = DateTime.Now;
                         puHuo.type = "signle";
                         puHuo.val = g;
                         puHuo.puHuoContent = "单品铺货";
@@ -342,9 +315,9 @@ namespace ClientTaobaoApi.WxAPI
                         int id = puHuo.Add();
 
                         PuHuoSubLog sub = new PuHuoSubLog();
-                        sub.puhuoId = new int?(id);
+                        sub.puhuoId = id;
                         sub.goodId = g;
-                        sub.updateTime = new DateTime?(DateTime.Now);
+                        sub.updateTime = DateTime.Now;
                         sub.goodTitle = good.name;
                         sub.types = types;
                         sub.st = "0";
@@ -365,14 +338,14 @@ namespace ClientTaobaoApi.WxAPI
                                 puHuo = new PuHuoLog(id);
                                 puHuo.st = ((rsp == "success") ? "1" : "-1");
                                 puHuo.bak1 = rsp;
-                                puHuo.endTime = new DateTime?(DateTime.Now);
+                                puHuo.endTime = DateTime.Now;
                                 puHuo.Update();
                                 sub = new PuHuoSubLog(sid);
                                 sub.st = ((rsp == "success") ? "1" : "-1");
                                 sub.bak1 = rsp;
-                                sub.bak2 = imei;
+                                sub.bak2 = sellerCatsVal;
                                 sub.types = types;
-                                sub.updateTime = new DateTime?(DateTime.Now);
+                                sub.updateTime = DateTime.Now;
                                 sub.Update();
                             }
                             
@@ -384,12 +357,12 @@ namespace ClientTaobaoApi.WxAPI
                             puHuo = new PuHuoLog(id);
                             puHuo.st = "-1";
                             puHuo.bak1 = "上传失败,请重铺";
-                            puHuo.endTime = new DateTime?(DateTime.Now);
+                            puHuo.endTime = DateTime.Now;
                             puHuo.Update();
                             sub = new PuHuoSubLog(sid);
                             sub.st = "-1";
                             sub.bak1 = "上传失败,请重铺";
-                            sub.updateTime = new DateTime?(DateTime.Now);
+                            sub.updateTime = DateTime.Now;
                             sub.Update();
                         }
                     }
@@ -405,7 +378,6 @@ namespace ClientTaobaoApi.WxAPI
         /// </summary>
         public static string uploadItem(int uid,string goods_guid, string truename, string username, string usernick, string cid, string proTitle, string strprice, string mastprice, string amount, string content, string img, string bak1 = "")
         {
-            string SendUrl = "";
             string url = "https://" + wxUrl + "/app/puhuo.php";
             // Only the part of cid before the first '_' is sent as catid. "12_34" sends 12.
             string catid = cid.Split('_')[0];
@@ -433,11 +405,10 @@ namespace ClientTaobaoApi.WxAPI
             // img is already a "thumb=...&thumb1=..." fragment built by getItemPic, its values
             // encoded there, so it is appended as it stands and not encoded again.
             param.Append("&" + img);
-            string prms = param.ToString();
-            SendUrl = collectHelper.CollectHtml2(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
+            string result = collectHelper.CollectHtml2(url, param.ToString(), CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
             // Every reply is logged, successful or not, before it is returned.
-            SqlDataProvider.LogPuhuoErr("微信", uid, goods_guid, proTitle, SendUrl);
-            return SendUrl;
+            SqlDataProvider.LogPuhuoErr("微信", uid, goods_guid, proTitle, result);
+            return result;
         }
        
         public static string GetUsers(string userid)
@@ -445,24 +416,21 @@ namespace ClientTaobaoApi.WxAPI
             CollectHelper c = new CollectHelper();
             string url = API.config.baseHost + "/ajax/ClientTaobaoApi/HandlerClientData.aspx";
             string prms = "action=getUser&userid=" + userid + "&sign=" + API.config.getSign();
-            string kwstr = c.CollectHtml(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
-            return kwstr;
+            return c.CollectHtml(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
         }
         public static string UpUserPuhuoNum(string userName)
         {
             CollectHelper c = new CollectHelper();
             string url = API.config.baseHost + "/ajax/ClientTaobaoApi/HandlerClientData.aspx";
             string prms = "action=upUserPuhuoNum&username=" + HttpUtility.UrlEncode(userName) + "&sign=" + API.config.getSign();
-            string kwstr = c.CollectHtml(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
-            return kwstr;
+            return c.CollectHtml(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
         }
         public static string GetProSku(string goods_guid)
         {
             CollectHelper c = new CollectHelper();
             string url = API.config.baseHost + "/ajax/ClientTaobaoApi/HandlerClientData.aspx";
             string prms = "action=getProSku&goods_Guid=" + goods_guid + "&sign=" + API.config.getSign();
-            string kwstr = c.CollectHtml(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
-            return kwstr;
+            return c.CollectHtml(url, prms, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
         }
         #region 获取产品图片
         /// <summary>
@@ -516,7 +484,6 @@ namespace ClientTaobaoApi.WxAPI
         {
             if (!string.IsNullOrWhiteSpace(strUrl))
             {
-                Random rnd = new Random();
                 System.Net.WebRequest webReq = System.Net.WebRequest.Create(strUrl);
                 using (System.Net.WebResponse webRes = webReq.GetResponse())
                 using (System.IO.Stream stream = webRes.GetResponseStream())
@@ -544,12 +511,10 @@ namespace ClientTaobaoApi.WxAPI
         #endregion
         public static string Class_List()
         {
-            string htmlcon = "";
             string url = "https://" + wxUrl + "/app/indexget.php";
             CollectHelper collectHelper = new CollectHelper();
-            string posData = "action=getclassbycatid";
-            htmlcon = collectHelper.CollectHtml2(url, posData, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
-            return htmlcon;
+            string postData = "action=getclassbycatid";
+            return collectHelper.CollectHtml2(url, postData, CollectHelper.Method.POST, CollectHelper.HtmlEncoding.UTF8, CollectHelper.HtmlEncoding.UTF8);
         }
         /// <summary>
         /// Parses the category reply as a JSON array of WxClass.
@@ -558,8 +523,7 @@ namespace ClientTaobaoApi.WxAPI
         {
             string htmlcon = Class_List();
             System.Web.Script.Serialization.JavaScriptSerializer JSON = new System.Web.Script.Serialization.JavaScriptSerializer();
-            System.Collections.Generic.List<WxClass> _items = JSON.Deserialize<System.Collections.Generic.List<WxClass>>(htmlcon);
-            return _items;
+            return JSON.Deserialize<System.Collections.Generic.List<WxClass>>(htmlcon);
         }
     }
 }
