@@ -83,13 +83,12 @@ namespace Product
                     this.FormBorderStyle = FormBorderStyle.Fixed3D;//还原出窗体边框和控制按钮 
                     try
                     {
-                        RegistryKey regTest = null;
                         if (Registry.LocalMachine.OpenSubKey(@"Software\Microsoft").SubKeyCount <= 0)//判断子键是否为空。
                         {
                             Registry.LocalMachine.DeleteSubKey(@"Software\Microsoft"); //删除根节点
                             Registry.LocalMachine.CreateSubKey(@"Software\Microsoft");//创建根节点
                         }
-                        regTest = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft", true);
+                        RegistryKey regTest = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft", true);
                         regTest.SetValue("username", ((object[])e.Arguments)[2].ToString());
                         if (((object[])e.Arguments)[1].ToString().ToUpper() == "TRUE")
                         {
@@ -175,7 +174,7 @@ namespace Product
         /// <param name="url"></param>
         public void WebBrowserUrl(string url)
         {
-            webView1.Url = url = new Uri(url, UriKind.Absolute).ToString();
+            webView1.Url = new Uri(url, UriKind.Absolute).ToString();
         }
 
         public void OpenWebUrl(string url)
@@ -394,9 +393,7 @@ namespace Product
             }
             else if (e.TargetUrl.Contains("item.taobao.com") && e.TargetUrl.Split('^').Length > 2)
             {
-                string[] strData;
-                char[] delimiter = new char[] { '^' };
-                strData = e.TargetUrl.Split(delimiter);
+                string[] strData = e.TargetUrl.Split('^');
                 TaobaoCharge tc = new TaobaoCharge();
                 tc.strUrl = strData[0];
                 int.TryParse(strData[1], out tc.iAmount);
@@ -416,8 +413,7 @@ namespace Product
 
         private void webView1_LoadCompleted(object sender, LoadCompletedEventArgs e)
         {
-            RegistryKey regTest = null;
-            regTest = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft");
+            RegistryKey regTest = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft");
             string user = "";string pass = "";
             if (regTest.GetValue("username") != null)
             { 

@@ -444,8 +444,8 @@ namespace Product
 
         public void gotoAPPUrl(string url)
         {
-            String url2=Controller.getLoginSessionCode(baseForm.loginUserid,url);
-            openWin(appUrl + url2);
+            String sessionCode=Controller.getLoginSessionCode(baseForm.loginUserid,url);
+            openWin(appUrl + sessionCode);
         }
 
         public void openZhuangXiu(String type)
@@ -470,7 +470,7 @@ namespace Product
                     //启动装修进程
                     try
                     {
-                        Process myP = Process.Start("zhuangxiu.exe");
+                        Process.Start("zhuangxiu.exe");
                     }
                     catch
                     {
