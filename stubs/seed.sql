@@ -1,5 +1,5 @@
 -- 演示数据，以及后台替身 (stubs/BackOffice) 自己的数据表。
--- stubs/start.sh 在 002_ClientTaobaoApi/sql/schema.sql 之后载入本文件。
+-- stubs/start.sh 在 ClientTaobaoApi/sql/schema.sql 之后载入本文件。
 SET NAMES utf8mb4;
 
 DROP TABLE IF EXISTS BoUser, BoToken, BoSessionCode, BoZxReg, BoShop, GoodsSpec, GoodsPic, WxClass, StoreItem;

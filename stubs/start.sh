@@ -29,7 +29,7 @@ CREATE USER IF NOT EXISTS 'backend'@'127.0.0.1' IDENTIFIED BY 'backend';
 GRANT ALL ON backend.* TO 'backend'@'localhost';
 GRANT ALL ON backend.* TO 'backend'@'127.0.0.1';
 SQL
-mysql -uroot backend < 002_ClientTaobaoApi/sql/schema.sql
+mysql -uroot backend < ClientTaobaoApi/sql/schema.sql
 mysql -uroot backend < stubs/seed.sql
 
 # The stand-in servers, on ports 80 and 443, restarted on the fresh data

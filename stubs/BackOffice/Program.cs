@@ -11,7 +11,7 @@ using BackOffice;
 using Microsoft.Extensions.FileProviders;
 
 // The connection string and the signing key are the client's own, read from its App.config.
-XElement appConfig = XDocument.Load("001_Product/App.config").Root!;
+XElement appConfig = XDocument.Load("Product/App.config").Root!;
 Db.ConnectionString = appConfig.Element("connectionStrings")!.Element("add")!.Attribute("connectionString")!.Value;
 string signKey = appConfig.Element("appSettings")!.Elements("add").First(e => (string?)e.Attribute("key") == "signKey").Attribute("value")!.Value;
 

@@ -1,5 +1,5 @@
 // Stand-in for the EO.WebBrowser browser control, which no package registry here serves: only the
-// members that the other version's main window (Main, TaobaoCharge, DevTools in 001_Product) uses.
+// members that the other version's main window (Main, TaobaoCharge, DevTools in Product) uses.
 // It renders no page, runs no script and raises none of its events; Runtime.AddLicense accepts no
 // key, so the control is never licensed.
 using System;
